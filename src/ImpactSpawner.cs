@@ -1,0 +1,36 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ImpactSpawner : MonoBehaviour
+{
+	public int numberOfSpawns = 0;
+	public GameObject impactPrefab;
+	/// <summary>
+	/// Spawns numberOfSpawns rings at ringSpawnInterval, then destroys itself; with 0 it destroys
+	/// immediately.
+	/// </summary>
+	public float ringSpawnInterval;		// Start is called before the first frame update
+	void Start()
+    {
+	    StartCoroutine(SpawnImpactRings());
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    IEnumerator SpawnImpactRings()
+    {
+		while(numberOfSpawns > 0)
+		{
+			Instantiate(impactPrefab, transform);
+			yield return new WaitForSeconds(ringSpawnInterval);
+			numberOfSpawns--;
+		}
+
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+
+
+/// <summary>
+/// Used as an intermediate class to edit/upload from PersistentFunctions.cs (persistentData.cs) to the SaveSystem.cs. 
+/// </summary>
+[Serializable]
+public class PlayerData
+{
+    public bool isLeftHanded;
+    public int[] highScores;
+
+    /// <summary>
+    /// Copies values into a new array so the saved object does not share the live table.
+    /// </summary>
+    public PlayerData(persistentDataScript data)
+    {
+        isLeftHanded = data.isLeftHanded;
+        highScores = new int[data.highScores.Length];
+
+        // The copy runs for exactly ten entries, so highScores must hold at least ten.
+        for (int i = 0; i < 10; i++)
+        {
+            highScores[i] = data.highScores[i];
+        }
+    }
+}
