@@ -39,6 +39,7 @@ public class Ball_Handler : MonoBehaviour
         float sheildButtonValue =sheildButtonPress.action.ReadValue<float>();
 
         ballSpeedInput(slowButtonValue);
+        ballSheildInput(sheildButtonValue);
         // Pause takes priority over slow-time: balls freeze and the meter neither drains nor
         // charges.
         if(gm.isPaused)

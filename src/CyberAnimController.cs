@@ -29,9 +29,8 @@ public class CyberAnimController : MonoBehaviour
 			if(animTimer > changeAnimTimer)
 			{
 				animTimer = 0;
-				// The int upper bound is exclusive, so only states 0 to 3 are picked after start;
-				// stomp_04 only shows if set initially.
-				int randNum = Random.Range(0, 4);
+				// The int upper bound is exclusive, so 5 lets every state from 0 to 4 be picked.
+				int randNum = Random.Range(0, 5);
 				thisAnimType = (animationType)randNum;
 				anim.SetInteger("AnimState", (int)thisAnimType);
 			}

@@ -75,8 +75,8 @@ public class GM_IntroScene : MonoBehaviour
 		
 		yield return new WaitForSeconds(0.1f);
 
-		// The int bound is exclusive, so digits are 0 to 8.
-		string num = Random.Range(0, 9).ToString();
+		// The int bound is exclusive, so digits are 0 to 9.
+		string num = Random.Range(0, 10).ToString();
 		int currentLength = ScoreAttackUI.text.Length;
 		string tempText = "";
 

@@ -21,9 +21,9 @@ public class MusicController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The int upper bound is exclusive, and ChangeSong increments first, so the first song
-        // played is never index 0.
-        currentSongIndex = Random.Range(0, songClips.Length - 1);
+        // The int upper bound is exclusive, and ChangeSong increments first and wraps, so any
+        // song can be the first.
+        currentSongIndex = Random.Range(0, songClips.Length);
     }
 
     // Update is called once per frame

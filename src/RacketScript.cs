@@ -92,7 +92,7 @@ public class RacketScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Enables emission, plays once and waits for the system's main duration.
+    /// Enables emission, plays once, waits for the system's main duration and disables emission.
     /// </summary>
     IEnumerator particleImpactBurst(GameObject newImpactFX)
     {        
@@ -105,6 +105,6 @@ public class RacketScript : MonoBehaviour
         collPS.Play();
 
         yield return new WaitForSeconds(particleDuration);
-        emModule.enabled = true;
+        emModule.enabled = false;
     }
 }

@@ -18,8 +18,7 @@ public class PlayerData
         isLeftHanded = data.isLeftHanded;
         highScores = new int[data.highScores.Length];
 
-        // The copy runs for exactly ten entries, so highScores must hold at least ten.
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < data.highScores.Length; i++)
         {
             highScores[i] = data.highScores[i];
         }
