@@ -152,7 +152,7 @@ public static class Commands
 			if (g.GetComponent<Animator>() is Animator animator)
 				parts.Add("AnimState " + animator.GetInteger("AnimState"));
 			if (g.GetComponent<ParticleSystem>() is ParticleSystem particles)
-				parts.Add(particles.isEmitting ? "particles bursting" : "particles off");
+				parts.Add($"particles {(particles.isEmitting ? "bursting" : "still")}, emission {(particles.emission.enabled ? "on" : "off")}");
 			if (g.GetComponent<SlowdownMeterScript>() is SlowdownMeterScript meter)
 				parts.Add($"meter {meter.meterTransform.localScale.x:0.00}");
 			if (parts.Count > 0)

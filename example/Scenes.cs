@@ -51,6 +51,10 @@ public static class Scenes
 
 	static void BuildGame()
 	{
+		// Before the GM, so that its saved data is loaded when the GM starts.
+		GameObject shadow = Make("ShadowGO");
+		shadow.AddComponent<PersistentFunctions>().psScript = shadow.AddComponent<persistentDataScript>();
+
 		Transform camera = MakeCamera(out FadeScreen fader);
 		MeshRenderer tint = Quad("SlowdownFX", camera, Mat("SlowdownTint", "_Color", new Color(0, 0.5f, 0.5f, 0)));
 		SlowdownFXScript slowdownFX = tint.gameObject.AddComponent<SlowdownFXScript>();
@@ -77,9 +81,6 @@ public static class Scenes
 		lines.darkTeal = new Color(0, 0.2f, 0.15f);
 		Quad("PurpleLines", null, lines.glowPurple);
 		Quad("TealLines", null, lines.glowTeal);
-
-		GameObject shadow = Make("ShadowGO");
-		shadow.AddComponent<PersistentFunctions>().psScript = shadow.AddComponent<persistentDataScript>();
 
 		ui.basicStartScreen = Text("StartScreen", null, "Hit the ball to start").gameObject;
 		ui.basicGameOverScreen = Make("GameOverScreen");
