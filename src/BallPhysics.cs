@@ -201,15 +201,16 @@ public class BallPhysics : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Raises the cap to speedAfterHit for delay seconds, then drops back to defaultSpeed.
+	/// Raises the cap to speedAfterHit for delay seconds, then drops back to defaultSpeed, or to
+	/// speedSlowdown if slow-time began meanwhile.
 	/// </summary>
 	IEnumerator TempSpeedUp(float delay)
 	{
 		rb.velocity = Vector3.Normalize(rb.velocity) * speedAfterHit;
 		speed = speedAfterHit;
 		yield return new WaitForSeconds(delay);
-		speed = defaultSpeed;
-		rb.velocity = Vector3.Normalize(rb.velocity) * defaultSpeed;
+		speed = inSlowDown ? speedSlowdown : defaultSpeed;
+		rb.velocity = Vector3.Normalize(rb.velocity) * speed;
 	}
 
 	/// <summary>

@@ -53,6 +53,10 @@ public class Ball_Handler : MonoBehaviour
         {
             unStopBalls();
             ballsStopped = false;
+            if (ballsSlowed)
+            {
+                slowDownBalls();
+            }
         }
         else if (ballsSlowed && gm.slowJuice > 0)
         {

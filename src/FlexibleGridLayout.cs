@@ -54,10 +54,10 @@ public class FlexibleGridLayout : LayoutGroup
         float parentWidth = rectTransform.rect.width;
         float parentHeight = rectTransform.rect.height;
 
-        // Cell width is the parent width split per column, less spacing and padding shares; e.g.
-        // width 400, 4 columns, spacing 10, padding 0 gives 100 - 5 = 95.
-        float cellWidth = (parentWidth / (float)columns) - ((spacing.x / (float)columns) * 2) - ((float)padding.left / (float)columns) - ((float)padding.right / (float)columns);
-        float cellHeight = (parentHeight / (float)rows) - ((spacing.y / (float)rows) * 2) - ((float)padding.top / (float)rows) - ((float)padding.bottom / (float)rows);
+        // Cell width is the parent width split per column, less its share of the gaps between
+        // columns and of the padding; e.g. width 400, 4 columns, spacing 10, padding 0 gives 100 - 7.5 = 92.5.
+        float cellWidth = (parentWidth / (float)columns) - ((spacing.x / (float)columns) * (columns - 1)) - ((float)padding.left / (float)columns) - ((float)padding.right / (float)columns);
+        float cellHeight = (parentHeight / (float)rows) - ((spacing.y / (float)rows) * (rows - 1)) - ((float)padding.top / (float)rows) - ((float)padding.bottom / (float)rows);
 
         cellSize.x = fitX ? cellWidth : cellSize.x;
         cellSize.y = fitY ? cellHeight : cellSize.y;

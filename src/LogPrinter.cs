@@ -20,6 +20,7 @@ public class LogPrinter : MonoBehaviour
 	private void OnEnable()
 	{
 		lines = new Queue<string>();
+		lineCounter = 0;
 		Application.logMessageReceived += LogCallback;
 		Debug.Log("UI printing start..");
 	}
