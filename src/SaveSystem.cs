@@ -25,9 +25,7 @@ public static class SaveSystem
         {
             try
             {
-                PlayerData data = JsonUtility.FromJson<PlayerData>(File.ReadAllText(path));
-
-                return data;
+                return JsonUtility.FromJson<PlayerData>(File.ReadAllText(path));
             }
             catch (System.ArgumentException)
             {

@@ -24,7 +24,7 @@ public class SlowWriterScript : MonoBehaviour
         thisTMP = GetComponent<TextMeshProUGUI>();
         consumableString = textToWrite;
 
-        string scoreText = gm.score.ToString() + "";
+        string scoreText = gm.score.ToString();
         consumableString = consumableString.Replace("(SCORE)", scoreText);
 
         writeNextCharacter = true; // Kick off the writing script

@@ -18,9 +18,8 @@ public class UI_ScoreText : MonoBehaviour
 
         if (isDebug) 
         {
-            incomingString = "";
             // "D10" pads to ten digits, so 42 shows as 0000000042.
-            incomingString = incomingString + "Score: " + gmScore.ToString("D10") + "\r\n";
+            incomingString = "Score: " + gmScore.ToString("D10") + "\r\n";
             incomingString = incomingString + "Health: " + gmHealth.ToString() + "\r\n";
 
             textOutput.SetText(incomingString);
