@@ -6,11 +6,9 @@ public class ImpactSpawner : MonoBehaviour
 {
 	public int numberOfSpawns = 0;
 	public GameObject impactPrefab;
-	/// <summary>
-	/// Spawns numberOfSpawns rings at ringSpawnInterval, then destroys itself; with 0 it destroys
-	/// immediately.
-	/// </summary>
-	public float ringSpawnInterval;		// Start is called before the first frame update
+	public float ringSpawnInterval;
+
+	// Start is called before the first frame update
 	void Start()
     {
 	    StartCoroutine(SpawnImpactRings());
@@ -22,6 +20,10 @@ public class ImpactSpawner : MonoBehaviour
         
     }
 
+    /// <summary>
+    /// Spawns numberOfSpawns rings at ringSpawnInterval, then destroys itself; with 0 it destroys
+    /// immediately.
+    /// </summary>
     IEnumerator SpawnImpactRings()
     {
 		while(numberOfSpawns > 0)

@@ -2,7 +2,7 @@ using System;
 
 
 /// <summary>
-/// Used as an intermediate class to edit/upload from PersistentFunctions.cs (persistentData.cs) to the SaveSystem.cs. 
+/// Used as an intermediate class to edit/upload from PersistentFunctions.cs (persistentDataScript.cs) to the SaveSystem.cs. 
 /// </summary>
 [Serializable]
 public class PlayerData
